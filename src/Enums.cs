@@ -4,7 +4,7 @@ namespace SimpleCharting
 	public enum BlockHorizontalAlignment {Left, Center, Right};
 	public enum BorderStyleType {None, Line}
 	public enum ChartType {Line, Block, Stock, ComboBlock, Arrow, NoChart};
-	public enum ComboBlockChartType {Serial,Parallel};
+	public enum ComboBlockChartType {Serial,Parallel,Overlaid=Serial};
 	public enum CoordinateSystemType {CartesianSystem, RadioSystem}
 	public enum LabelTextOrientationType {Horizontal, VerticalUpward, VerticalDownward, Upward45Degree, Downward45Degree}
 	public enum LegendFrameBorderStyle {None, Solid, Dot}

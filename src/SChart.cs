@@ -258,7 +258,7 @@ namespace SimpleCharting
 
 		public void CreateCoordinateSystem(CoordinateSystemType coordinateSystemType,int dimension)
 		{
-			if(coordinateSystemType == CoordinateSystemType.Cartesian)
+			if(coordinateSystemType == CoordinateSystemType.CartesianSystem)
 			{
 				coordinateSystem = new CartesianSystem();
 				coordinateSystem.Dimension = dimension;
@@ -521,6 +521,10 @@ namespace SimpleCharting
 						}
 					}
 
+				}
+				foreach (AbstractChart chart in charts)
+				{
+					chart.ReadyToPaint = true;
 				}
 				this.Invalidate();
 				return true;
@@ -1296,7 +1300,7 @@ namespace SimpleCharting
 		private void CreateContextMenu()
 		{
 			chartContextMenu.Items.Clear();
-			chartContextMenu.Items.Add(Resource.ContextMenuSave,null,new EventHandler(onSave));
+			chartContextMenu.Items.Add(Properties.Resources.ContextMenuSave,null,new EventHandler(onSave));
 		}
 		private void onSave(object sender,EventArgs e)
 		{
@@ -1314,7 +1318,7 @@ namespace SimpleCharting
 		{
 			SaveFileDialog saveFileDialog = new SaveFileDialog();
 			saveFileDialog.Filter = "Bitmap Image (*.bmp)|*.bmp|Jpeg Image (*.jpg)|*.jpg";
-			saveFileDialog.Title = Resource.SaveDialogTitle;
+			saveFileDialog.Title = Properties.Resources.SaveDialogTitle;
 			if (saveFileDialog.ShowDialog() == DialogResult.OK)
 			{
 				System.Drawing.Imaging.ImageFormat format;
