@@ -103,12 +103,10 @@ namespace SimpleCharting
 				this.startValueIsSet = true;
 				this.startValueIsCalc = false;
 				
-				// isInverse is only ever set true here, never cleared, so once the start exceeds
-				// the end a later correction leaves the axis inverted.
+				// The axis is reversed exactly while its start lies above its end.
 				if (this.endValueIsSet == true || this.endValueIsCalc == true)
 				{
-					if (this.startValue > this.endValue)
-						isInverse = true;
+					isInverse = this.startValue > this.endValue;
 				}
 				SetupLabelText();
 			}
@@ -130,8 +128,7 @@ namespace SimpleCharting
 				
 				if (this.startValueIsSet == true || this.startValueIsCalc == true)
 				{
-					if (this.startValue > this.endValue)
-						isInverse = true;
+					isInverse = this.startValue > this.endValue;
 				}
 				SetupLabelText();
 			}

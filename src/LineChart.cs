@@ -154,10 +154,11 @@ namespace SimpleCharting
 						double endX = hAxis.GetAxisLocation(dataPoints[0][i + 1], ref nextHOutofBound);
 						double endY = vAxis.GetAxisLocation(dataPoints[1][i + 1], ref nextVOutofBound);
 						
-						// ignore the upper bound of the axis since it is out physical
-						if (vOutofBound == true)
+						// ignore the upper bound of the axis since it is out physical; a point below
+						// the axis keeps its place, so its segment is cut at the bottom edge
+						if (vOutofBound == true && startY > 0)
 							startY = 500;
-						if (nextVOutofBound == true)
+						if (nextVOutofBound == true && endY > 0)
 							endY = 500;
 
 						start = new Point(coordinateSystem.Origin.X + (int)startX,

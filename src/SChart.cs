@@ -354,8 +354,9 @@ namespace SimpleCharting
 		}
 
 		/// <summary>
-		/// Only ComboBlock charts are bound to the coordinate system and added to the chart list
-		/// here. The Stock and Arrow results are returned without either step.
+		/// Every combo chart is bound to the coordinate system, sized and added to the chart list
+		/// here. Stock and Arrow charts have a fixed number of sub charts, so chartNumber only
+		/// sizes a ComboBlock chart.
 		/// </summary>
 		public ComboChart CreateComboChart(ChartType chartType,int numberOfData,int chartNumber)
 		{
@@ -363,9 +364,6 @@ namespace SimpleCharting
 			if(chartType == ChartType.ComboBlock)
 			{
 				retChart = new ComboBlockChart(chartNumber);
-				retChart.CoordinateSystem = coordinateSystem;
-				retChart.InitChartData(numberOfData);
-				charts.Add(retChart);
 			}
 			else if (chartType == ChartType.Stock)
 			{
@@ -379,6 +377,9 @@ namespace SimpleCharting
 			{
 				throw new SChartException("The specific chart type cannot be created with this method!");
 			}
+			retChart.CoordinateSystem = coordinateSystem;
+			retChart.InitChartData(numberOfData);
+			charts.Add(retChart);
 			return retChart;
 		}
 		public ArrayList GetCharts()
