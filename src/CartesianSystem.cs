@@ -38,7 +38,7 @@ namespace SimpleCharting
 							);
 					else
 					{
-						SizeF subtitleSize = dc.MeasureString(this.subtitle, this.subtitleFont, sSizeF);
+						SizeF subtitleSize = dc.MeasureString(this.subtitle, this.subtitleFont, (int)sSizeF.Width);
 						titlePoint = new PointF
 							(
 							drawRectangle.Left + drawRectangle.Width/2 - titleSize.Width/2,
