@@ -798,7 +798,11 @@ namespace SimpleCharting
 		{
 			PrintPreviewDialog printPreviewDialog = new PrintPreviewDialog();
 			printPreviewDialog.Document = printDocument;
+			// The preview may leave its own print controller on the document; a later Print
+			// needs the one the document had.
+			PrintController printController = printDocument.PrintController;
 			printPreviewDialog.ShowDialog();
+			printDocument.PrintController = printController;
 		}
 
 		public void PrintPageSetup() 
