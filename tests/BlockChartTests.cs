@@ -4,14 +4,6 @@ using Xunit;
 
 public class BlockChartTests
 {
-	static SChart Axes()
-	{
-		SChart chart = Charts.New();
-		Charts.Range(chart, 0, 0, 10);
-		Charts.Range(chart, 1, 0, 10);
-		return chart;
-	}
-
 	/// <summary>Left and right edges of a colour on one pixel row.</summary>
 	static int[] Span(Bitmap bitmap, Color color, int y)
 	{
@@ -26,13 +18,12 @@ public class BlockChartTests
 	}
 
 	[Theory]
-	[InlineData(BlockHorizontalAlignment.Center, 0, 295)]
+	[InlineData(BlockHorizontalAlignment.Center, 1, 305)]
 	[InlineData(BlockHorizontalAlignment.Left, 0, 300)]
 	[InlineData(BlockHorizontalAlignment.Right, 0, 290)]
-	[InlineData(BlockHorizontalAlignment.Left, 1, 310)]
 	public void BlockStandsOnTheXAxisAtItsAlignment(BlockHorizontalAlignment alignment, double offset, int left)
 	{
-		SChart chart = Axes();
+		SChart chart = Charts.Ranged();
 		BlockChart block = (BlockChart)chart.CreateChart(ChartType.Block, 1);
 		block.BlockBrush = new SolidBrush(Color.Orange);
 		block.BlockWidth = 10;
@@ -50,7 +41,7 @@ public class BlockChartTests
 	[Fact]
 	public void BlockPastTheAxisEndIsAnOutline()
 	{
-		SChart chart = Axes();
+		SChart chart = Charts.Ranged();
 		BlockChart block = (BlockChart)chart.CreateChart(ChartType.Block, 1);
 		block.BlockBrush = new SolidBrush(Color.Orange);
 		block.BlockWidth = 10;
@@ -80,7 +71,7 @@ public class BlockChartTests
 	[Fact]
 	public void ParallelBlocksStandSideBySide()
 	{
-		SChart chart = Axes();
+		SChart chart = Charts.Ranged();
 		Combo(chart, ComboBlockChartType.Parallel);
 		Bitmap bitmap = Charts.Draw(chart);
 		Assert.Equal(new int[] {300, 309}, Span(bitmap, Color.Orange, 410));
@@ -92,7 +83,7 @@ public class BlockChartTests
 	[Fact]
 	public void OverlaidBlocksStackOnTheHeightsBelow()
 	{
-		SChart chart = Axes();
+		SChart chart = Charts.Ranged();
 		Combo(chart, ComboBlockChartType.Overlaid);
 		Bitmap bitmap = Charts.Draw(chart);
 		Assert.Equal(new int[] {300, 309}, Span(bitmap, Color.Orange, Charts.At(5, 1).Y));

@@ -1,4 +1,6 @@
+using System;
 using System.Drawing;
+using System.Windows.Forms;
 using SimpleCharting;
 
 [assembly: Xunit.CollectionBehavior(DisableTestParallelization = true)]
@@ -14,6 +16,15 @@ static class Charts
 	{
 		SChart chart = new SChart();
 		chart.CreateCoordinateSystem(CoordinateSystemType.CartesianSystem, 2);
+		return chart;
+	}
+
+	/// <summary>A chart whose axes both run from 0 to 10, set by hand.</summary>
+	public static SChart Ranged()
+	{
+		SChart chart = New();
+		Range(chart, 0, 0, 10);
+		Range(chart, 1, 0, 10);
 		return chart;
 	}
 
@@ -60,5 +71,28 @@ static class Charts
 	public static Rectangle Around(Point point, int radius)
 	{
 		return new Rectangle(point.X - radius, point.Y - radius, 2 * radius + 1, 2 * radius + 1);
+	}
+
+	/// <summary>
+	/// Acts on a modal form once it is open: a timer on the test's thread ticks inside the
+	/// dialog's message loop.
+	/// </summary>
+	public static void WhenOpen(Func<Form, bool> isIt, Action<Form> act)
+	{
+		Timer timer = new Timer();
+		timer.Interval = 100;
+		timer.Tick += delegate
+		{
+			Form[] forms = new Form[Application.OpenForms.Count];
+			((System.Collections.ICollection)Application.OpenForms).CopyTo(forms, 0);
+			foreach (Form form in forms)
+				if (form.Visible && isIt(form))
+				{
+					timer.Stop();
+					act(form);
+					return;
+				}
+		};
+		timer.Start();
 	}
 }

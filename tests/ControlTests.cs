@@ -14,9 +14,7 @@ public class ControlTests
 	/// <summary>A line and a three-bar combo chart, of which the middle bar has no legend text.</summary>
 	static SChart Chart()
 	{
-		SChart chart = Charts.New();
-		Charts.Range(chart, 0, 0, 10);
-		Charts.Range(chart, 1, 0, 10);
+		SChart chart = Charts.Ranged();
 		LineChart line = (LineChart)chart.CreateChart(ChartType.Line, 2);
 		line.LinePen = new Pen(Color.Red, 2);
 		line.LegendText = "Line";

@@ -8,27 +8,6 @@ using Xunit;
 
 public class DialogTests
 {
-	/// <summary>
-	/// Acts on a modal form once it is open: a timer on the test's thread ticks inside the
-	/// dialog's message loop.
-	/// </summary>
-	static void WhenOpen(string formName, Action<Form> act)
-	{
-		Timer timer = new Timer();
-		timer.Interval = 50;
-		timer.Tick += delegate
-		{
-			foreach (Form form in Application.OpenForms)
-				if (form.Name == formName && form.Visible)
-				{
-					timer.Stop();
-					act(form);
-					return;
-				}
-		};
-		timer.Start();
-	}
-
 	static T Find<T>(Form form, string name) where T : Control
 	{
 		return (T)form.Controls.Find(name, true)[0];
@@ -49,7 +28,7 @@ public class DialogTests
 	public void LegendOptionDialogAppliesOnOkOnly()
 	{
 		SChart chart = Chart();
-		WhenOpen("FrmLegendOption", form =>
+		Charts.WhenOpen(form => form.Name == "FrmLegendOption", form =>
 		{
 			Find<RadioButton>(form, "radRight").Checked = true;
 			Find<RadioButton>(form, "radUsedScreen").Checked = true;
@@ -60,7 +39,7 @@ public class DialogTests
 		Assert.Equal(LegendOptionType.PrintableLayout, chart.PrinterLegendOption);
 
 		string description = null;
-		WhenOpen("FrmLegendOption", form =>
+		Charts.WhenOpen(form => form.Name == "FrmLegendOption", form =>
 		{
 			description = Find<Label>(form, "lblPrinterLayoutDesc").Text;
 			Find<RadioButton>(form, "radLeft").Checked = true;
@@ -80,7 +59,7 @@ public class DialogTests
 		ComboBlockChart bars = (ComboBlockChart)chart.GetCharts()[0];
 		Brush first = bars.GetBlockBrush(0);
 		string patternName = null;
-		WhenOpen("FrmFormatBar", form =>
+		Charts.WhenOpen(form => form.Name == "FrmFormatBar", form =>
 		{
 			Find<ComboBox>(form, "combSelectBar").SelectedIndex = 1;
 			foreach (Control control in form.Controls)

@@ -32,9 +32,7 @@ public class LineChartTests
 	[InlineData(MarkerStyleType.Circle)]
 	public void HiddenLineLeavesAMarkerOnEveryPoint(MarkerStyleType style)
 	{
-		SChart chart = Charts.New();
-		Charts.Range(chart, 0, 0, 10);
-		Charts.Range(chart, 1, 0, 10);
+		SChart chart = Charts.Ranged();
 		LineChart line = Line(chart, new double[] {2, 5, 8}, new double[] {2, 5, 8});
 		line.HideLine = true;
 		line.DataMarkerStyle = style;
@@ -49,9 +47,7 @@ public class LineChartTests
 	[Fact]
 	public void MarkerTextShowsTheValueBesideTheMarker()
 	{
-		SChart chart = Charts.New();
-		Charts.Range(chart, 0, 0, 10);
-		Charts.Range(chart, 1, 0, 10);
+		SChart chart = Charts.Ranged();
 		LineChart line = Line(chart, new double[] {2, 6}, new double[] {2, 6});
 		line.HideLine = true;
 		line.DataMarkerSize = 3;
@@ -67,9 +63,7 @@ public class LineChartTests
 	[Fact]
 	public void SegmentsToPointsOutsideTheRangeAreCutAtTheAxisEdges()
 	{
-		SChart chart = Charts.New();
-		Charts.Range(chart, 0, 0, 10);
-		Charts.Range(chart, 1, 0, 10);
+		SChart chart = Charts.Ranged();
 		// (3, 15) lies above the Y range, (9, -4) below it.
 		Line(chart, new double[] {1, 3, 6, 9}, new double[] {2, 15, 5, -4});
 		chart.AutoSetup();
@@ -84,9 +78,7 @@ public class LineChartTests
 	[Fact]
 	public void ShadowFillsBetweenTheLineAndItsAxisUntilCleared()
 	{
-		SChart chart = Charts.New();
-		Charts.Range(chart, 0, 0, 10);
-		Charts.Range(chart, 1, 0, 10);
+		SChart chart = Charts.Ranged();
 		LineChart line = Line(chart, new double[] {1, 9}, new double[] {4, 8});
 		line.CreateShadow(new Axis[] {chart.GetAxis(0, false)});
 		chart.AutoSetup();

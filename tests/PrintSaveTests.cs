@@ -41,26 +41,6 @@ public class PrintSaveTests
 		return controller.GetPreviewPageInfo().Length;
 	}
 
-	/// <summary>Clicks a button of a form once it is open, from a timer in its message loop.</summary>
-	static void WhenOpen(Func<Form, bool> isIt, Action<Form> act)
-	{
-		Timer timer = new Timer();
-		timer.Interval = 100;
-		timer.Tick += delegate
-		{
-			Form[] forms = new Form[Application.OpenForms.Count];
-			((System.Collections.ICollection)Application.OpenForms).CopyTo(forms, 0);
-			foreach (Form form in forms)
-				if (form.Visible && isIt(form))
-				{
-					timer.Stop();
-					act(form);
-					return;
-				}
-		};
-		timer.Start();
-	}
-
 	static void Click(Form form, string text)
 	{
 		foreach (Control control in form.Controls)
@@ -94,10 +74,10 @@ public class PrintSaveTests
 		int printed = 0;
 		bool preview = true;
 		chart.Document.PrintPage += delegate { printed++; preview = chart.Document.PrintController.IsPreview; };
-		WhenOpen(form => form is PrintPreviewDialog && printed > 0, form => form.Close());
+		Charts.WhenOpen(form => form is PrintPreviewDialog && printed > 0, form => form.Close());
 		chart.PrintPreview();
 		Assert.Equal(1, printed);
-		WhenOpen(form => form.Text == "Print", form => Click(form, "OK"));
+		Charts.WhenOpen(form => form.Text == "Print", form => Click(form, "OK"));
 		chart.Print();
 		Assert.Equal(2, printed);
 		Assert.False(preview);
@@ -143,7 +123,7 @@ public class PrintSaveTests
 			.Invoke(chart, new object[] {new MouseEventArgs(MouseButtons.Right, 1, 50, 50, 0)});
 		Assert.True(chart.Menu.Visible);
 		Assert.Equal("Save as...", chart.Menu.Items[0].Text);
-		WhenOpen(dialog => dialog.Text == "Save Chart", dialog =>
+		Charts.WhenOpen(dialog => dialog.Text == "Save Chart", dialog =>
 		{
 			foreach (Control control in dialog.Controls)
 				if (control is ComboBox && control.Text == "")

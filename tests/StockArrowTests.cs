@@ -4,14 +4,6 @@ using Xunit;
 
 public class StockArrowTests
 {
-	static SChart Axes()
-	{
-		SChart chart = Charts.New();
-		Charts.Range(chart, 0, 0, 10);
-		Charts.Range(chart, 1, 0, 10);
-		return chart;
-	}
-
 	static void AssertStock(Bitmap bitmap, double x, double min, double max, double cur)
 	{
 		Assert.True(Charts.Count(bitmap, Color.Black, new Rectangle(Charts.At(x, 0).X, Charts.At(0, max).Y + 3, 1, (int)((max - min) * 33) - 6)) > 50);
@@ -25,7 +17,7 @@ public class StockArrowTests
 	[Fact]
 	public void StockChartDrawsRangeMarksAndCurrentValue()
 	{
-		SChart chart = Axes();
+		SChart chart = Charts.Ranged();
 		StockChart stock = (StockChart)chart.CreateChart(ChartType.Stock, 1);
 		stock.LinePen = new Pen(Color.Black);
 		stock.DataMarkerSize = 4;
@@ -38,7 +30,7 @@ public class StockArrowTests
 	[Fact]
 	public void StockComboChartIsBoundAndDrawn()
 	{
-		SChart chart = Axes();
+		SChart chart = Charts.Ranged();
 		StockChart stock = (StockChart)chart.CreateComboChart(ChartType.Stock, 2, 3);
 		stock.LinePen = new Pen(Color.Black);
 		stock.DataMarkerSize = 4;
@@ -72,14 +64,14 @@ public class StockArrowTests
 	[Fact]
 	public void ArrowChartShowsRiseFallAndNoChange()
 	{
-		SChart chart = Axes();
+		SChart chart = Charts.Ranged();
 		AssertArrows(chart, (ArrowChart)chart.CreateChart(ChartType.Arrow, 3));
 	}
 
 	[Fact]
 	public void ArrowComboChartIsBoundAndDrawn()
 	{
-		SChart chart = Axes();
+		SChart chart = Charts.Ranged();
 		AssertArrows(chart, (ArrowChart)chart.CreateComboChart(ChartType.Arrow, 3, 5));
 	}
 }
