@@ -60,9 +60,9 @@ namespace SimpleCharting
 
 				// Intersect of the axis cross both end of the graph
 				PointF 	startShadowPoint = new PointF((float)(originPoint.X + physicalLength * startPosition * Math.Cos(angleAxis)), 
-					(float)(originPoint.Y + physicalLength * startPosition * Math.Sin(angleAxis)));
+					(float)(originPoint.Y - physicalLength * startPosition * Math.Sin(angleAxis)));
 				PointF 	endShadowPoint =  new PointF((float)(originPoint.X + physicalLength*endPosition*Math.Cos(angleAxis)), 
-					(float)(originPoint.Y + physicalLength*endPosition*Math.Sin(angleAxis)));
+					(float)(originPoint.Y - physicalLength*endPosition*Math.Sin(angleAxis)));
 				// Calcumate all the points of the line chart
 				int cout = chart.GetDataNumber();
 				// The polygon is the data points followed by the two axis points, closing back to

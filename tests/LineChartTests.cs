@@ -87,6 +87,11 @@ public class LineChartTests
 		Assert.Equal(0, Charts.Count(bitmap, Color.LightGray, Charts.Around(Charts.At(5, 9), 10)));
 		line.ClearShadow();
 		Assert.Equal(0, Charts.Count(Charts.Draw(chart), Color.LightGray));
+		// Toward the Y axis the shadow lies left of the line, not below the X axis.
+		line.CreateShadow(new Axis[] {chart.GetAxis(1, false)});
+		bitmap = Charts.Draw(chart);
+		Assert.True(Charts.Count(bitmap, Color.LightGray, Charts.Around(Charts.At(2, 6), 20)) > 1000);
+		Assert.Equal(0, Charts.Count(bitmap, Color.LightGray, new Rectangle(0, 420, 600, 80)));
 	}
 
 	[Fact]
