@@ -154,12 +154,13 @@ namespace SimpleCharting
 						double endX = hAxis.GetAxisLocation(dataPoints[0][i + 1], ref nextHOutofBound);
 						double endY = vAxis.GetAxisLocation(dataPoints[1][i + 1], ref nextVOutofBound);
 						
-						// ignore the upper bound of the axis since it is out physical; a point below
-						// the axis keeps its place, so its segment is cut at the bottom edge
+						// ignore the upper bound of the axis since it is out physical: a point above it
+						// is placed half an axis length above the top, at any zoom; a point below the
+						// axis keeps its place, so its segment is cut at the bottom edge
 						if (vOutofBound == true && startY > 0)
-							startY = 500;
+							startY = 1.5 * vAxis.PhysicalLength;
 						if (nextVOutofBound == true && endY > 0)
-							endY = 500;
+							endY = 1.5 * vAxis.PhysicalLength;
 
 						start = new Point(coordinateSystem.Origin.X + (int)startX,
 							coordinateSystem.Origin.Y - (int)startY);

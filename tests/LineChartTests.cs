@@ -73,6 +73,11 @@ public class LineChartTests
 		// (6, 5) to (9, -4) crosses the bottom edge at x = 7.67.
 		Assert.True(Charts.Count(bitmap, Color.Red, Charts.Around(Charts.At(7.6, 0.3), 5)) > 3);
 		Assert.True(Charts.Count(bitmap, Color.Red, Charts.Around(Charts.At(2.2, 9.7), 6)) > 3);
+		// Zoomed, every length doubles and the cut stays at the top edge.
+		chart.ZoomRate = 2;
+		chart.Size = new Size(1200, 1000);
+		Point top = Charts.At(2.2, 9.7);
+		Assert.True(Charts.Count(Charts.Draw(chart), Color.Red, Charts.Around(new Point(2 * top.X, 2 * top.Y), 8)) > 3);
 	}
 
 	[Fact]
