@@ -84,6 +84,19 @@ public class PrintSaveTests
 	}
 
 	[Fact]
+	public void PageSetupChangesThePrintedPage()
+	{
+		PrintableChart chart = Chart(3);
+		Charts.WhenOpen(form => form.Text == "Page Setup", form =>
+		{
+			((RadioButton)form.Controls.Find("radio_landscape", true)[0]).Checked = true;
+			Click(form, "OK");
+		});
+		chart.PrintPageSetup();
+		Assert.True(chart.Document.DefaultPageSettings.Landscape);
+	}
+
+	[Fact]
 	public void SaveWritesTheChartAsShown()
 	{
 		PrintableChart chart = Chart(1);
