@@ -21,6 +21,7 @@ static class Program
 			chart.GetAxis(i, false).LabelTextFormat = "0";
 		}
 		chart.GetAxis(0, false).Title = "Month";
+		chart.GetAxis(0, false).LabelNumber = 7;
 		chart.GetAxis(1, false).Title = "Units";
 
 		LineChart line = (LineChart)chart.CreateChart(ChartType.Line, 6);
