@@ -127,8 +127,8 @@ namespace SimpleCharting
 		protected internal override void Paint(Graphics dc, Rectangle drawRectangle)
 		{
 			base.Paint(dc, drawRectangle);
-			// Nothing, not even the markers, is drawn unless LinePen is set; the pen is only a
-			// switch, since it is replaced below by the series pens.
+			// Nothing, not even the markers, is drawn unless LinePen is set; the line itself takes
+			// the colour of the rise or fall series and the width ChartLineWidth.
 			if (this.linePen != null && this.readyToPaint &&
 				this.coordinateSystem.Dimension == 2 && this.dataNumber >= 1)
 			{
@@ -143,14 +143,12 @@ namespace SimpleCharting
 					if (this.singleCharts[0].GetData(1, i) == this.dEmpty)
 					{
 						Point ptLow, ptHigh;
+						Pen pen;
 						double dLow, dHigh, dAngle0, dAngle1;
 						if (this.singleCharts[1].GetData(1, i) != this.dEmpty)
 						// increasing
 						{
-							// This reuses the series' own Pen object, so setting Width here also
-							// changes the width that series draws its markers with.
-							this.linePen = ((LineChart)this.singleCharts[1]).LinePen;
-							this.linePen.Width = this.ChartLineWidth;
+							pen = new Pen(((LineChart)this.singleCharts[1]).LinePen.Color, this.ChartLineWidth);
 							dLow	= axis0.GetAxisLocation(this.singleCharts[1].GetData(0, i), ref bAngleDirection0);
 							dHigh 	= axis1.GetAxisLocation(this.singleCharts[1].GetData(1, i), ref bAngleDirection1);
 							dAngle0	= axis0.GetAxisLocation(this.singleCharts[3].GetData(0, i), ref bAngleDirection2);
@@ -158,8 +156,7 @@ namespace SimpleCharting
 						}
 						else
 						{
-							this.linePen = ((LineChart)this.singleCharts[2]).LinePen;
-							this.linePen.Width = this.ChartLineWidth;
+							pen = new Pen(((LineChart)this.singleCharts[2]).LinePen.Color, this.ChartLineWidth);
 							dLow	= axis0.GetAxisLocation(this.singleCharts[2].GetData(0, i), ref bAngleDirection0);
 							dHigh 	= axis1.GetAxisLocation(this.singleCharts[2].GetData(1, i), ref bAngleDirection1);
 							dAngle0	= axis0.GetAxisLocation(this.singleCharts[4].GetData(0, i), ref bAngleDirection2);
@@ -169,7 +166,8 @@ namespace SimpleCharting
 						// origin Y.
 						ptLow = new Point(coordinateSystem.Origin.X+(int)dLow, coordinateSystem.Origin.Y-(int)dHigh);
 						ptHigh = new Point(coordinateSystem.Origin.X+(int)dAngle0, coordinateSystem.Origin.Y-(int)dAngle1);
-						dc.DrawLine(this.linePen, ptLow, ptHigh);
+						dc.DrawLine(pen, ptLow, ptHigh);
+						pen.Dispose();
 					}
 
 				}

@@ -219,7 +219,8 @@ namespace SimpleCharting
 					}
 					else
 					{
-						dc.DrawRectangle(new Pen(this.blockBrush), destRect.Left, destRect.Top, destRect.Width, destRect.Height);
+						using (Pen outlinePen = new Pen(this.blockBrush))
+							dc.DrawRectangle(outlinePen, destRect.Left, destRect.Top, destRect.Width, destRect.Height);
 
 					}
 					

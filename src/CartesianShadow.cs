@@ -98,6 +98,8 @@ namespace SimpleCharting
 
 				// Fill the shadow region
 				dc.FillRegion(this.shadowFill, shadowRegion);
+				shadowRegion.Dispose();
+				shadowPath.Dispose();
 			} 
 		}
 

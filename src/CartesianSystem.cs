@@ -180,7 +180,7 @@ namespace SimpleCharting
 		{
 			// Maps a rectangle into the frame after a 270-degree graphics rotation, swapping width
 			// and height.
-			return new RectangleF(-destRect.Top - destRect.Width, destRect.Left, destRect.Height, destRect.Width);
+			return new RectangleF(-destRect.Top - destRect.Height, destRect.Left, destRect.Height, destRect.Width);
 		}
 		// Given a system of rotated axis - finds the original placement for the text to be output to
 		// the rotated value, where labels overlap and points are to be placed at an angle (degreeOfRotate) angle.

@@ -131,6 +131,7 @@ namespace SimpleCharting {
             }
             set {
                 titleColor = value;
+                titleBrush.Dispose();
                 titleBrush = new SolidBrush(titleColor);
             }
         }
@@ -160,7 +161,9 @@ namespace SimpleCharting {
         public Color AxisColor {
             set {
                 if (axisDrawingPen.Color != value) {
-                    axisDrawingPen = new Pen(value, axisDrawingPen.Width);
+                    Pen oldPen = axisDrawingPen;
+                    axisDrawingPen = new Pen(value, oldPen.Width);
+                    oldPen.Dispose();
                 }
             }
 
@@ -172,7 +175,9 @@ namespace SimpleCharting {
         public float AxisWidth {
             set {
                 if ( axisDrawingPen.Width != value ) {
-                    axisDrawingPen = new Pen(axisDrawingPen.Color, value);
+                    Pen oldPen = axisDrawingPen;
+                    axisDrawingPen = new Pen(oldPen.Color, value);
+                    oldPen.Dispose();
                 }
             }
 
@@ -184,7 +189,9 @@ namespace SimpleCharting {
         public Color AxisMarkColor {
             set {
                 if (axisMarkPen.Color != value) {
-                    axisMarkPen = new Pen(value, axisMarkPen.Width);
+                    Pen oldPen = axisMarkPen;
+                    axisMarkPen = new Pen(value, oldPen.Width);
+                    oldPen.Dispose();
                 }
             }
 
@@ -196,7 +203,9 @@ namespace SimpleCharting {
         public float AxisMarkWidth {
             set {
                 if (axisMarkPen.Width != value) {
-                    axisMarkPen = new Pen(axisMarkPen.Color, value);
+                    Pen oldPen = axisMarkPen;
+                    axisMarkPen = new Pen(oldPen.Color, value);
+                    oldPen.Dispose();
                 }
             }
 
@@ -208,7 +217,9 @@ namespace SimpleCharting {
         public Color AxisLabelMarkColor {
             set {
                 if (axisLabelPen.Color != value) {
-                    axisLabelPen = new Pen(value, axisLabelPen.Width);
+                    Pen oldPen = axisLabelPen;
+                    axisLabelPen = new Pen(value, oldPen.Width);
+                    oldPen.Dispose();
                 }
             }
 
@@ -220,7 +231,9 @@ namespace SimpleCharting {
         public float AxisLabelMarkWidth {
             set {
                 if (axisLabelPen.Width != value) {
-                    axisLabelPen = new Pen(axisLabelPen.Color, value);
+                    Pen oldPen = axisLabelPen;
+                    axisLabelPen = new Pen(oldPen.Color, value);
+                    oldPen.Dispose();
                 }
             }
 
@@ -232,7 +245,9 @@ namespace SimpleCharting {
         public Color AxisGridColor {
             set {
                 if (axisGridPen.Color != value) {
-                    axisGridPen = new Pen(value, axisGridPen.Width);
+                    Pen oldPen = axisGridPen;
+                    axisGridPen = new Pen(value, oldPen.Width);
+                    oldPen.Dispose();
                 }
             }
 
@@ -244,7 +259,9 @@ namespace SimpleCharting {
         public float AxisGridWidth {
             set {
                 if (axisGridPen.Width != value) {
-                    axisGridPen = new Pen(axisGridPen.Color, value);
+                    Pen oldPen = axisGridPen;
+                    axisGridPen = new Pen(oldPen.Color, value);
+                    oldPen.Dispose();
                 }
             }
 

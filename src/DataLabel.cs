@@ -44,6 +44,7 @@ namespace SimpleCharting {
                 dc.FillRectangle(eraseBrush, left, top, (int)(textSize.Width),
                                  (int)(textSize.Height));
                 dc.DrawString(text, font, brush, left, top);
+                eraseBrush.Dispose();
             } catch {
                 ;
             }

@@ -45,7 +45,10 @@ namespace SimpleCharting {
 
         public Color MarkerColor {
             get { return color; }
-            set { color = value; }
+            set {
+                color = value;
+                brush = new SolidBrush(color);
+            }
         }
 
 
@@ -167,19 +170,23 @@ namespace SimpleCharting {
                                       this.markerPoints[1]);
                     dc.DrawLine( pen, this.markerPoints[2], 
                                       this.markerPoints[3]);
+                    pen.Dispose();
                 } else if (style == MarkerStyleType.StockMin || 
                            style == MarkerStyleType.StockMax) {
                     Pen pen = new Pen(this.brush, 3);
                     dc.DrawLine( pen, this.markerPoints[0], 
                                       this.markerPoints[1]);
+                    pen.Dispose();
                 } else if (style == MarkerStyleType.ArrowUp || 
                            style == MarkerStyleType.ArrowDown) {
                     Pen pen = new Pen(this.brush);
                     dc.DrawLines(pen, this.markerPoints);
+                    pen.Dispose();
                 }
                 // The text is placed up and to the right of the marker, offset by twice its size.
                 if (markerText != null) {
-                    dc.DrawString(markerText, markerTextFont, new SolidBrush(markerTextColor), center.X + size*2, center.Y - size*2);
+                    using (Brush textBrush = new SolidBrush(markerTextColor))
+                        dc.DrawString(markerText, markerTextFont, textBrush, center.X + size*2, center.Y - size*2);
                 }
             } catch {
                 ;

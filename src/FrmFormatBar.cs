@@ -320,6 +320,7 @@ namespace SimpleCharting
 
 			Brush br = new HatchBrush(hatchStyles[index], foregroundColor, backgroundColor);
 			g.FillRectangle(br, rect);
+			br.Dispose();
 		}
 
 		private void picFill_Click(object sender, System.EventArgs e)
@@ -416,6 +417,7 @@ namespace SimpleCharting
 			Rectangle rect = new Rectangle(new Point(0,0),picSample.Size);
 			Brush br = new HatchBrush(curHatchStyle, foregroundColor, backgroundColor);
 			g.FillRectangle(br, rect);
+			br.Dispose();
 		}
 
 		private void btnChangeForeColor_Click(object sender, System.EventArgs e)

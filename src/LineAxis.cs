@@ -484,6 +484,7 @@ namespace SimpleCharting
 										// stay rotated.
 										opsMatrix.Rotate((float)(-rotateAngle));
 										dc.Transform = opsMatrix;
+										opsMatrix.Dispose();
 									}
 									else
 										dc.DrawString(labelText[i + 1], labelFont, labelBrush, drawPoint);
@@ -576,11 +577,13 @@ namespace SimpleCharting
 										dc.DrawString(labelText[i + 1], labelFont, labelBrush, originalLocation);
 										opsMatrix.Rotate((float)(-rotateAngle));
 										dc.Transform = opsMatrix;
+										opsMatrix.Dispose();
 									}
 									else
 										dc.DrawString(labelText[i + 1], labelFont, labelBrush, drawPoint, format);
 								}
 							}
+							format.Dispose();
 						}
 
 						// draw axis title if available
@@ -639,8 +642,8 @@ namespace SimpleCharting
 									displayLeft = drawRectangle.Left + drawRectangle.Width / 6;
 							
 								// calculate the available drawing length
-								if (origin.X - labelLength -  textMaxWidth > drawRectangle.Left)
-									availableLength = origin.X - labelLength - textMaxWidth - drawRectangle.Left;
+								if (origin.X - labelLength -  textMaxWidth > displayLeft)
+									availableLength = origin.X - labelLength - textMaxWidth - displayLeft;
 
 								// draw the axis title if there is enough space to draw it
 								if (availableLength > 0)
@@ -677,6 +680,7 @@ namespace SimpleCharting
 									dc.DrawString(title, titleFont, titleBrush, boundRectangle, stFormat);
 									opsMatrix.Rotate(-270);
 									dc.Transform = opsMatrix;
+									opsMatrix.Dispose();
 								}
 
 							}
@@ -749,10 +753,12 @@ namespace SimpleCharting
 									dc.DrawString(title, titleFont, titleBrush, boundRectangle, stFormat);
 									opsMatrix.Rotate(-270);
 									dc.Transform = opsMatrix;
+									opsMatrix.Dispose();
 								}
 
 							}
 						}
+						stFormat.Dispose();
 					}
 				}//if (axisPen != null)
 			}

@@ -140,8 +140,7 @@ namespace SimpleCharting
 				
 				if (dataPoints[0].Length > 1)
 				{
-					// The locations array is allocated only when there are two or more points.
-					// With one point it keeps its previous value, or stays null.
+					// Every paint stores the locations anew; a single point's is set below.
 					this.dataPointLocations = new Point[dataPoints[0].Length];
 				
 					for (int i = 0; i < (dataPoints[0].Length - 1); i ++)
@@ -340,6 +339,8 @@ namespace SimpleCharting
 						}
 					}
 				}
+				else
+					this.dataPointLocations = new Point[] {start};
 
 				// a single data point
 				if (dataPoints[0].Length == 1 && hOutofBound == false && vOutofBound == false)

@@ -75,7 +75,8 @@ namespace SimpleCharting
 				Rectangle drawRectangle = new Rectangle(documentRectangle.Left+drawOffset.Width,documentRectangle.Top+drawOffset.Height,documentRectangle.Width,documentRectangle.Height);
 				//Paint Border
 				if(borderStyle == BorderStyleType.Line)
-					dc.DrawRectangle(new Pen(Color.Black,2.0f), drawRectangle);
+					using (Pen borderPen = new Pen(Color.Black,2.0f))
+						dc.DrawRectangle(borderPen, drawRectangle);
 				// Paint Coordinate System
 				if (coordinateSystem != null)
 				{
@@ -675,8 +676,8 @@ namespace SimpleCharting
 		}
 		/// <summary>
 		/// Sets the legend panel's scrollable height to legendYSpace times the number of rows. With
-		/// the Bottom option, entries are counted as two per row, rounded up: 5 entries give 3
-		/// rows, which is 105 at the default 35 spacing.
+		/// the Bottom option, entries are counted as legendsEachRow per row, rounded up: 5 entries
+		/// at two per row give 3 rows, which is 105 at the default 35 spacing.
 		/// </summary>
 		protected void UpdateLegendDocSize()
 		{
@@ -686,13 +687,13 @@ namespace SimpleCharting
 				int i= legendFrame.AllLegends().Count;
 				if (legendFrame.LegendOption == LegendOptionType.Bottom)
 				{
-					if (((double)i/2.0-(int)i/2) != 0)
+					if (((double)i/legendsEachRow-i/legendsEachRow) != 0)
 					{
-						i=i/2+1;
+						i=i/legendsEachRow+1;
 					} 
 					else 
 					{
-						i=i/2;
+						i=i/legendsEachRow;
 					}
 				}
 				// The 30 pixels subtracted from the width leave room for the panel's border and
@@ -802,6 +803,7 @@ namespace SimpleCharting
 			// needs the one the document had.
 			PrintController printController = printDocument.PrintController;
 			printPreviewDialog.ShowDialog();
+			printPreviewDialog.Dispose();
 			printDocument.PrintController = printController;
 		}
 
@@ -887,7 +889,7 @@ namespace SimpleCharting
 				{
 					if (legendFrame.LegendOption == LegendOptionType.Bottom)
 					{
-						xSpacing = this.pnlLegend.Width/this.legendsEachRow; // seems to be an bug but if the value is correct, it will overlapped
+						xSpacing = printRectangle.Width/this.legendsEachRow;
 					} 
 				} 
 				else 
@@ -967,6 +969,7 @@ namespace SimpleCharting
 						{
 							dc.DrawString(singleChart.LegendText,legendData.TextFont,drawBrush,textRec,stringFormat);
 						}
+						drawBrush.Dispose();
 					}
 					else if(singleChart.GetType() == typeof(BlockChart))
 					{
@@ -1051,6 +1054,7 @@ namespace SimpleCharting
 						}
 						Brush drawBrush = new SolidBrush(lineChart.LinePen.Color);
 						dc.DrawString(singleChart.LegendText,legendData.TextFont,drawBrush,textRec,stringFormat);
+						drawBrush.Dispose();
 					}
 					else if(singleChart.GetType() == typeof(BlockChart))
 					{
@@ -1102,15 +1106,14 @@ namespace SimpleCharting
 			}
 			if (xSpacing != 0)
 			{
-				// Row count uses two per row to match UpdateLegendDocSize, whatever legendsEachRow
-				// is set to.
-				if (((double)entryNumber/2.0-(int)entryNumber/2) != 0)
+				// Row count uses legendsEachRow per row to match UpdateLegendDocSize.
+				if (((double)entryNumber/legendsEachRow-entryNumber/legendsEachRow) != 0)
 				{
-					entryNumber=entryNumber/2+1;
+					entryNumber=entryNumber/legendsEachRow+1;
 				} 
 				else 
 				{
-					entryNumber=entryNumber/2;
+					entryNumber=entryNumber/legendsEachRow;
 				}
 			}
 			if (e.ClipRectangle.Left+drawOffset.Width < legendDocRect.Right+2 || e.ClipRectangle.Top+drawOffset.Height < legendDocRect.Bottom+2)
@@ -1262,6 +1265,7 @@ namespace SimpleCharting
 				this.LegendOption = dlg.LegendOption;
 				this.PrinterLegendOption = dlg.PrinterLegendOption;
 			}
+			dlg.Dispose();
 		}
 		
 		public bool Change2DBarChartHatch(int chartIndex)
@@ -1348,15 +1352,16 @@ namespace SimpleCharting
 			// covering it at that moment shows up in the image.
 			if (!string.IsNullOrEmpty(fileName) && imageType != null)
 			{
-				Bitmap bitmap = new Bitmap(this.Width,this.Height);
-				Graphics graphics = Graphics.FromImage(bitmap);
-				Refresh();
-				Point point = this.PointToScreen(new Point(0,0));
-				// Screen pixels are copied at the control's full size, including the legend panel
-				// and hover labels that are showing.
-				graphics.CopyFromScreen(point,new Point(0,0),this.Size);
-				bitmap.Save(fileName,imageType);
-				graphics.Dispose();
+				using (Bitmap bitmap = new Bitmap(this.Width,this.Height))
+				using (Graphics graphics = Graphics.FromImage(bitmap))
+				{
+					Refresh();
+					Point point = this.PointToScreen(new Point(0,0));
+					// Screen pixels are copied at the control's full size, including the legend panel
+					// and hover labels that are showing.
+					graphics.CopyFromScreen(point,new Point(0,0),this.Size);
+					bitmap.Save(fileName,imageType);
+				}
 			}
 		}
 		public double MinPlotValue

@@ -23,7 +23,7 @@ namespace SimpleCharting {
 			    gm= Math.Log10(length);
 			    m= (int)(gm);
 			
-			    if (m < 0.0f)
+			    if (m > gm)
 			    	m--;
 			    n= m;
 			    // gm is the spread scaled into [1,10). It chooses a step of 1.5 to 10 times

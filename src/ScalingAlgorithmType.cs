@@ -42,11 +42,11 @@ namespace   SimpleCharting {
 
         public virtual void ApplyScalingAlgorithm(double minValue, double maxValue, Axis axis) {
 
-            // For a very small spread the range is widened by 20% of each end. This only helps
-            // when the values are away from zero. With both at 0 the range stays 0 to 0.
+            // For a very small spread the range is widened outward by 20% of each end. This only
+            // helps when the values are away from zero. With both at 0 the range stays 0 to 0.
             if ( (maxValue - minValue) < 0.01 ) {
-                axis.StartValue = minValue * 0.8;
-                axis.EndValue = maxValue * 1.2;
+                axis.StartValue = minValue - Math.Abs(minValue) * 0.2;
+                axis.EndValue = maxValue + Math.Abs(maxValue) * 0.2;
                 axis.LabelNumber = 4;
                 axis.MarkNumber = 4;
                 if (axis.EndValue - axis.StartValue < 0.1) {
@@ -65,7 +65,7 @@ namespace   SimpleCharting {
             if (lg >= 0.0) {
                 cycleN = (int) lg;
             } else {
-                cycleN = ((int) lg) - 1;
+                cycleN = (int) Math.Floor(lg);
             }
 
             double cycle = Math.Pow(10, cycleN);

@@ -59,6 +59,19 @@ public class AxisTests
 		Assert.Throws<SChartException>(() => chart.GetAxis(0, false).SetLabelText(6, "x"));
 	}
 
+	[Fact]
+	public void VerticalTitleKeepsClearOfALeftLegend()
+	{
+		SChart chart = Axes("0.0");
+		chart.GetAxis(1, false).Title = string.Join(" ", System.Linq.Enumerable.Repeat("a long vertical axis title", 20));
+		chart.LegendOption = LegendOptionType.Left;
+		Bitmap bitmap = Charts.Draw(chart);
+		// The legend takes the left sixth (x < 100); the title wraps into the strip between it and
+		// the labels, and Mono's measure lets its last line run up to a line's height past it.
+		Assert.True(Charts.Count(bitmap, Color.DarkBlue, new Rectangle(80, 80, 120, 340)) > 100);
+		Assert.Equal(0, Charts.Count(bitmap, Color.DarkBlue, new Rectangle(0, 0, 80, 500)));
+	}
+
 	[Theory]
 	[InlineData(LabelTextOrientationType.Horizontal, 5, 20)]
 	[InlineData(LabelTextOrientationType.VerticalUpward, 30, 80)]

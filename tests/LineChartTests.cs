@@ -45,6 +45,18 @@ public class LineChartTests
 	}
 
 	[Fact]
+	public void MarkerPaintsInTheColourSetAfterItIsMade()
+	{
+		Bitmap bitmap = new Bitmap(20, 20);
+		DataMarker marker = new DataMarker(Color.Red, new Point(10, 10), MarkerStyleType.Square, 4);
+		marker.MarkerColor = Color.Blue;
+		using (Graphics graphics = Graphics.FromImage(bitmap))
+			marker.Paint(graphics);
+		Assert.True(Charts.Count(bitmap, Color.Blue) > 30);
+		Assert.Equal(0, Charts.Count(bitmap, Color.Red));
+	}
+
+	[Fact]
 	public void MarkerTextShowsTheValueBesideTheMarker()
 	{
 		SChart chart = Charts.Ranged();

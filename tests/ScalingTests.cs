@@ -38,6 +38,7 @@ public class ScalingTests
 	[InlineData(13, 87, 10, 90, 8, "#.0")]
 	[InlineData(0.2, 0.7, 0.2, 0.7, 5, "#.00")]
 	[InlineData(5, 5, 4, 6, 4, "#.0")]
+	[InlineData(-5, -5, -6, -4, 4, "#.0")]
 	public void SmartScalingSnapsToWholeCycles(double min, double max, double start, double end, int labels, string format)
 	{
 		SChart chart = Charts.New();
@@ -99,6 +100,7 @@ public class ScalingTests
 	[InlineData(13, 87, 0, 100)]
 	[InlineData(-37, -5, -40, 0)]
 	[InlineData(5, 5, 0, 150)]
+	[InlineData(0.25, 0.6, 0.24, 0.64)]
 	public void SetAxisRangePicksTenStepsCoveringTheValues(double lo, double hi, double start, double end)
 	{
 		double startValue = 0, endValue = 0;
