@@ -79,7 +79,7 @@ namespace SimpleCharting
 
 		// Add data point to the chart, the actually implementation puts each datapoint in different
 		// line chart depending its value
-		private double dEmpty = (double)1E20;
+		private double dEmpty = 1E20;
 		/// <summary>
 		/// Each data point fills all five series: X becomes dataIndex + 0.5 so the marker sits
 		/// mid-slot, and Y is reset to dEmpty so an earlier call for the same index leaves no stale
@@ -93,7 +93,7 @@ namespace SimpleCharting
 
 			for (int i = 0; i < this.singleCharts.Length; i++)
 			{
-				this.singleCharts[i].SetData(0, dataIndex, (double)dataIndex + 0.5); 
+				this.singleCharts[i].SetData(0, dataIndex, dataIndex + 0.5); 
 				this.singleCharts[i].SetData(1, dataIndex, dEmpty);
 			}
 			if (originalVal == finalVal)
@@ -134,7 +134,7 @@ namespace SimpleCharting
 			{
 				LineAxis axis0 	= (LineAxis)this.coordinateSystem.GetAxis(0, this.GetUseSecondaryAxis(0));
 				LineAxis axis1 	= (LineAxis)this.coordinateSystem.GetAxis(1, this.GetUseSecondaryAxis(1));
-				bool bAngleDirection0 = false, bAngleDirection1 = false, bAngleDirection2 = false,bAngleDirection3 = false;
+				bool bOutOfBound0 = false, bOutOfBound1 = false, bOutOfBound2 = false,bOutOfBound3 = false;
 
 				for (int i = 0; i < this.dataNumber; i++)
 				{
@@ -142,31 +142,31 @@ namespace SimpleCharting
 					// get the connecting line.
 					if (this.singleCharts[0].GetData(1, i) == this.dEmpty)
 					{
-						Point ptLow, ptHigh;
+						Point ptOriginal, ptFinal;
 						Pen pen;
-						double dLow, dHigh, dAngle0, dAngle1;
+						double dOriginalX, dOriginalY, dFinalX, dFinalY;
 						if (this.singleCharts[1].GetData(1, i) != this.dEmpty)
 						// increasing
 						{
 							pen = new Pen(((LineChart)this.singleCharts[1]).LinePen.Color, this.ChartLineWidth);
-							dLow	= axis0.GetAxisLocation(this.singleCharts[1].GetData(0, i), ref bAngleDirection0);
-							dHigh 	= axis1.GetAxisLocation(this.singleCharts[1].GetData(1, i), ref bAngleDirection1);
-							dAngle0	= axis0.GetAxisLocation(this.singleCharts[3].GetData(0, i), ref bAngleDirection2);
-							dAngle1	= axis1.GetAxisLocation(this.singleCharts[3].GetData(1, i), ref bAngleDirection3);
+							dOriginalX	= axis0.GetAxisLocation(this.singleCharts[1].GetData(0, i), ref bOutOfBound0);
+							dOriginalY 	= axis1.GetAxisLocation(this.singleCharts[1].GetData(1, i), ref bOutOfBound1);
+							dFinalX	= axis0.GetAxisLocation(this.singleCharts[3].GetData(0, i), ref bOutOfBound2);
+							dFinalY	= axis1.GetAxisLocation(this.singleCharts[3].GetData(1, i), ref bOutOfBound3);
 						}
 						else
 						{
 							pen = new Pen(((LineChart)this.singleCharts[2]).LinePen.Color, this.ChartLineWidth);
-							dLow	= axis0.GetAxisLocation(this.singleCharts[2].GetData(0, i), ref bAngleDirection0);
-							dHigh 	= axis1.GetAxisLocation(this.singleCharts[2].GetData(1, i), ref bAngleDirection1);
-							dAngle0	= axis0.GetAxisLocation(this.singleCharts[4].GetData(0, i), ref bAngleDirection2);
-							dAngle1	= axis1.GetAxisLocation(this.singleCharts[4].GetData(1, i), ref bAngleDirection3);
+							dOriginalX	= axis0.GetAxisLocation(this.singleCharts[2].GetData(0, i), ref bOutOfBound0);
+							dOriginalY 	= axis1.GetAxisLocation(this.singleCharts[2].GetData(1, i), ref bOutOfBound1);
+							dFinalX	= axis0.GetAxisLocation(this.singleCharts[4].GetData(0, i), ref bOutOfBound2);
+							dFinalY	= axis1.GetAxisLocation(this.singleCharts[4].GetData(1, i), ref bOutOfBound3);
 						}
 						// Screen Y grows downward, so the axis distance is subtracted from the
 						// origin Y.
-						ptLow = new Point(coordinateSystem.Origin.X+(int)dLow, coordinateSystem.Origin.Y-(int)dHigh);
-						ptHigh = new Point(coordinateSystem.Origin.X+(int)dAngle0, coordinateSystem.Origin.Y-(int)dAngle1);
-						dc.DrawLine(pen, ptLow, ptHigh);
+						ptOriginal = new Point(coordinateSystem.Origin.X+(int)dOriginalX, coordinateSystem.Origin.Y-(int)dOriginalY);
+						ptFinal = new Point(coordinateSystem.Origin.X+(int)dFinalX, coordinateSystem.Origin.Y-(int)dFinalY);
+						dc.DrawLine(pen, ptOriginal, ptFinal);
 						pen.Dispose();
 					}
 
