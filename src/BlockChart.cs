@@ -134,7 +134,7 @@ namespace SimpleCharting
 			}
 		}
 
-		protected Font labelTextFont = new Font(FontFamily.GenericSerif, (float)8.0);
+		protected Font labelTextFont = new Font(FontFamily.GenericSerif, 8.0f);
 		// Fill the block with provied Brush
 		protected internal override void Paint (Graphics dc, Rectangle drawRectangle)
 		{
@@ -156,11 +156,11 @@ namespace SimpleCharting
 
 			for (int i = 0; i < this.dataPoints[0].Length; i++)
 			{
-				bool bAngleDirection0 = false, bAngleDirection1 = false, bIsOutOfBound = false;
+				bool bOutOfBound0 = false, bOutOfBound1 = false, bIsOutOfBound = false;
 
 				/************************ calc vertical *******************************/
 				// This position is the start position of a block regard to its x value
-				double dValue1 = axis1.GetAxisLocation(this.dataPoints[1][i], ref bAngleDirection1);
+				double dValue1 = axis1.GetAxisLocation(this.dataPoints[1][i], ref bOutOfBound1);
 
 				// Offset for combo chart
 				float fOffset = 0;
@@ -181,7 +181,7 @@ namespace SimpleCharting
 				}
 
 				/************************ calc horizantol *******************************/
-				double dValue0 = axis0.GetAxisLocation(this.dataPoints[0][i], ref bAngleDirection0);
+				double dValue0 = axis0.GetAxisLocation(this.dataPoints[0][i], ref bOutOfBound0);
 				// Points outside the reference axis are skipped and keep a default (0,0) location
 				// in dataPointLocations.
 				if (dValue0 >= 0 && dValue0 <= axis0.PhysicalLength)
@@ -196,20 +196,20 @@ namespace SimpleCharting
 						// and offset still use this chart's own BlockWidth.
 						destRect = new RectangleF ((float)(this.coordinateSystem.Origin.X + dValue0 + this.horizontalOffset * this.blockWidth - blockWidth/2), 
 							(float)(this.coordinateSystem.Origin.Y -fOffset- dValue1), 
-							(float)this.blockWidth, (float)dValue1);
+							this.blockWidth, (float)dValue1);
 					}
 					else if (this.horizontalAlignment == BlockHorizontalAlignment.Right)
 					{
 						// Right alignment puts the block's right edge on the data point.
 						destRect = new RectangleF ((float)(this.coordinateSystem.Origin.X + dValue0+ (this.horizontalOffset - 1) * this.blockWidth), 
 							(float)(this.coordinateSystem.Origin.Y - fOffset - dValue1), 
-							(float)this.blockWidth, (float)dValue1);
+							this.blockWidth, (float)dValue1);
 					}
 					else
 					{
 						destRect = new RectangleF ((float)(this.coordinateSystem.Origin.X + dValue0+ this.horizontalOffset * this.blockWidth), 
 							(float)(this.coordinateSystem.Origin.Y -fOffset- dValue1), 
-							(float)this.blockWidth, (float)dValue1);
+							this.blockWidth, (float)dValue1);
 					}
 
 					if(!bIsOutOfBound)
