@@ -148,8 +148,8 @@ namespace SimpleCharting
 						coordinateSystem.Origin.Y-(int)yMaxVal);
 
 					if (xOutRange1 || yOutRange1 || xOutRange2 || yOutRange2) {
-						double newxMaxVal, newyMaxVal;
-						bool flag = false;
+						double newxVal, newyVal;
+						bool found = false;
 
 						// When both ends lie outside, the entry is skipped entirely, even if the
 						// segment crosses the plot area.
@@ -162,50 +162,50 @@ namespace SimpleCharting
 							// and length 100, x = (100-120)*(20)/(-100)+10 = 14.
 							if ((yMinVal < 0) || (yMinVal > yAxis.PhysicalLength)) {
 								if (yMinVal > yAxis.PhysicalLength) {
-									newxMaxVal = (yAxis.PhysicalLength - yMinVal) * (xMaxVal - xMinVal) / (yMaxVal - yMinVal) + xMinVal;
-									newyMaxVal = yAxis.PhysicalLength;
+									newxVal = (yAxis.PhysicalLength - yMinVal) * (xMaxVal - xMinVal) / (yMaxVal - yMinVal) + xMinVal;
+									newyVal = yAxis.PhysicalLength;
 								} else {
-									newxMaxVal = (-yMinVal) * (xMaxVal - xMinVal) / (yMaxVal - yMinVal) + xMinVal;
-									newyMaxVal = 0;
+									newxVal = (-yMinVal) * (xMaxVal - xMinVal) / (yMaxVal - yMinVal) + xMinVal;
+									newyVal = 0;
 								}
 								// The crossing is kept only if it lies between both ends' x and
 								// inside the x axis; otherwise the vertical edges are tried next.
 								if (xMinVal > xMaxVal) {
-									if ((newxMaxVal >= xMaxVal) && (newxMaxVal <= xMinVal) && (newxMaxVal >= 0) && (newxMaxVal <= xAxis.PhysicalLength)) {
-										minPt = new Point(coordinateSystem.Origin.X+(int)newxMaxVal,
-											coordinateSystem.Origin.Y-(int)newyMaxVal);
+									if ((newxVal >= xMaxVal) && (newxVal <= xMinVal) && (newxVal >= 0) && (newxVal <= xAxis.PhysicalLength)) {
+										minPt = new Point(coordinateSystem.Origin.X+(int)newxVal,
+											coordinateSystem.Origin.Y-(int)newyVal);
 										dc.DrawLine(linePen, minPt, maxPt);
-										flag = true;
+										found = true;
 									}
 								} else {
-									if ((newxMaxVal >= xMinVal) && (newxMaxVal <= xMaxVal) && (newxMaxVal >= 0) && (newxMaxVal <= xAxis.PhysicalLength)) {
-										minPt = new Point(coordinateSystem.Origin.X+(int)newxMaxVal,
-											coordinateSystem.Origin.Y-(int)newyMaxVal);
+									if ((newxVal >= xMinVal) && (newxVal <= xMaxVal) && (newxVal >= 0) && (newxVal <= xAxis.PhysicalLength)) {
+										minPt = new Point(coordinateSystem.Origin.X+(int)newxVal,
+											coordinateSystem.Origin.Y-(int)newyVal);
 										dc.DrawLine(linePen, minPt, maxPt);
-										flag = true;
+										found = true;
 									}
 								}
 							}
 							// Tried only when no horizontal-edge crossing was drawn; the segment
 							// is cut at the left or right edge with y interpolated.
-							if (!flag && ((xMinVal < 0) || (xMinVal > xAxis.PhysicalLength))) {
+							if (!found && ((xMinVal < 0) || (xMinVal > xAxis.PhysicalLength))) {
 								if (xMinVal > xAxis.PhysicalLength) {
-									newyMaxVal = (xAxis.PhysicalLength - xMinVal) * (yMaxVal - yMinVal) / (xMaxVal - xMinVal) + yMinVal;
-									newxMaxVal = xAxis.PhysicalLength;
+									newyVal = (xAxis.PhysicalLength - xMinVal) * (yMaxVal - yMinVal) / (xMaxVal - xMinVal) + yMinVal;
+									newxVal = xAxis.PhysicalLength;
 								} else {
-									newyMaxVal = (-xMinVal) * (yMaxVal - yMinVal) / (xMaxVal - xMinVal) + yMinVal;
-									newxMaxVal = 0;
+									newyVal = (-xMinVal) * (yMaxVal - yMinVal) / (xMaxVal - xMinVal) + yMinVal;
+									newxVal = 0;
 								}
 								if (yMinVal > yMaxVal) {
-									if ((newyMaxVal >= yMaxVal) && (newyMaxVal <= yMinVal) && (newyMaxVal >= 0) && (newyMaxVal <= yAxis.PhysicalLength)) {
-										minPt = new Point(coordinateSystem.Origin.X+(int)newxMaxVal,
-											coordinateSystem.Origin.Y-(int)newyMaxVal);
+									if ((newyVal >= yMaxVal) && (newyVal <= yMinVal) && (newyVal >= 0) && (newyVal <= yAxis.PhysicalLength)) {
+										minPt = new Point(coordinateSystem.Origin.X+(int)newxVal,
+											coordinateSystem.Origin.Y-(int)newyVal);
 										dc.DrawLine(linePen, minPt, maxPt);
 									}
 								} else {
-									if ((newyMaxVal >= yMinVal) && (newyMaxVal <= yMaxVal) && (newyMaxVal >= 0) && (newyMaxVal <= yAxis.PhysicalLength)) {
-										minPt = new Point(coordinateSystem.Origin.X+(int)newxMaxVal,
-											coordinateSystem.Origin.Y-(int)newyMaxVal);
+									if ((newyVal >= yMinVal) && (newyVal <= yMaxVal) && (newyVal >= 0) && (newyVal <= yAxis.PhysicalLength)) {
+										minPt = new Point(coordinateSystem.Origin.X+(int)newxVal,
+											coordinateSystem.Origin.Y-(int)newyVal);
 										dc.DrawLine(linePen, minPt, maxPt);
 									}
 								}
@@ -215,46 +215,46 @@ namespace SimpleCharting
 							// is moved to the edge point.
 							if ((yMaxVal < 0) || (yMaxVal > yAxis.PhysicalLength)) {
 								if (yMaxVal > yAxis.PhysicalLength) {
-									newxMaxVal = (yAxis.PhysicalLength - yMaxVal) * (xMinVal - xMaxVal) / (yMinVal - yMaxVal) + xMaxVal;
-									newyMaxVal = yAxis.PhysicalLength;
+									newxVal = (yAxis.PhysicalLength - yMaxVal) * (xMinVal - xMaxVal) / (yMinVal - yMaxVal) + xMaxVal;
+									newyVal = yAxis.PhysicalLength;
 								} else {
-									newxMaxVal = (-yMaxVal) * (xMinVal - xMaxVal) / (yMinVal - yMaxVal) + xMaxVal;
-									newyMaxVal = 0;
+									newxVal = (-yMaxVal) * (xMinVal - xMaxVal) / (yMinVal - yMaxVal) + xMaxVal;
+									newyVal = 0;
 								}
 								if (xMaxVal > xMinVal) {
-									if ((newxMaxVal >= xMinVal) && (newxMaxVal <= xMaxVal) && (newxMaxVal >= 0) && (newxMaxVal <= xAxis.PhysicalLength)) {
-										maxPt = new Point(coordinateSystem.Origin.X+(int)newxMaxVal,
-											coordinateSystem.Origin.Y-(int)newyMaxVal);
+									if ((newxVal >= xMinVal) && (newxVal <= xMaxVal) && (newxVal >= 0) && (newxVal <= xAxis.PhysicalLength)) {
+										maxPt = new Point(coordinateSystem.Origin.X+(int)newxVal,
+											coordinateSystem.Origin.Y-(int)newyVal);
 										dc.DrawLine(linePen, minPt, maxPt);
-										flag = true;
+										found = true;
 									}
 								} else {
-									if ((newxMaxVal >= xMaxVal) && (newxMaxVal <= xMinVal) && (newxMaxVal >= 0) && (newxMaxVal <= xAxis.PhysicalLength)) {
-										maxPt = new Point(coordinateSystem.Origin.X+(int)newxMaxVal,
-											coordinateSystem.Origin.Y-(int)newyMaxVal);
+									if ((newxVal >= xMaxVal) && (newxVal <= xMinVal) && (newxVal >= 0) && (newxVal <= xAxis.PhysicalLength)) {
+										maxPt = new Point(coordinateSystem.Origin.X+(int)newxVal,
+											coordinateSystem.Origin.Y-(int)newyVal);
 										dc.DrawLine(linePen, minPt, maxPt);
-										flag = true;
+										found = true;
 									}
 								}
 							}
-							if (!flag && ((xMaxVal < 0) || (xMaxVal > xAxis.PhysicalLength))) {
+							if (!found && ((xMaxVal < 0) || (xMaxVal > xAxis.PhysicalLength))) {
 								if (xMaxVal > xAxis.PhysicalLength) {
-									newyMaxVal = (xAxis.PhysicalLength - xMaxVal) * (yMinVal - yMaxVal) / (xMinVal - xMaxVal) + yMaxVal;
-									newxMaxVal = xAxis.PhysicalLength;
+									newyVal = (xAxis.PhysicalLength - xMaxVal) * (yMinVal - yMaxVal) / (xMinVal - xMaxVal) + yMaxVal;
+									newxVal = xAxis.PhysicalLength;
 								} else {
-									newyMaxVal = (-xMaxVal) * (yMinVal - yMaxVal) / (xMinVal - xMaxVal) + yMaxVal;
-									newxMaxVal = 0;
+									newyVal = (-xMaxVal) * (yMinVal - yMaxVal) / (xMinVal - xMaxVal) + yMaxVal;
+									newxVal = 0;
 								}
 								if (yMaxVal > yMinVal) {
-									if ((newyMaxVal >= yMinVal) && (newyMaxVal <= yMaxVal) && (newyMaxVal >= 0) && (newyMaxVal <= yAxis.PhysicalLength)) {
-										maxPt = new Point(coordinateSystem.Origin.X+(int)newxMaxVal,
-											coordinateSystem.Origin.Y-(int)newyMaxVal);
+									if ((newyVal >= yMinVal) && (newyVal <= yMaxVal) && (newyVal >= 0) && (newyVal <= yAxis.PhysicalLength)) {
+										maxPt = new Point(coordinateSystem.Origin.X+(int)newxVal,
+											coordinateSystem.Origin.Y-(int)newyVal);
 										dc.DrawLine(linePen, minPt, maxPt);
 									}
 								} else {
-									if ((newyMaxVal >= yMaxVal) && (newyMaxVal <= yMinVal) && (newyMaxVal >= 0) && (newyMaxVal <= yAxis.PhysicalLength)) {
-										maxPt = new Point(coordinateSystem.Origin.X+(int)newxMaxVal,
-											coordinateSystem.Origin.Y-(int)newyMaxVal);
+									if ((newyVal >= yMaxVal) && (newyVal <= yMinVal) && (newyVal >= 0) && (newyVal <= yAxis.PhysicalLength)) {
+										maxPt = new Point(coordinateSystem.Origin.X+(int)newxVal,
+											coordinateSystem.Origin.Y-(int)newyVal);
 										dc.DrawLine(linePen, minPt, maxPt);
 									}
 								}
