@@ -36,11 +36,11 @@ namespace SimpleCharting
 			double 	angleAxis 			= lineAxis.PhysicalAngle;
 			double 	physicalLength 		= lineAxis.PhysicalLength;
 
-			double startFlag 			= lineAxis.StartValue;
-			double endFlag 				= lineAxis.EndValue;
+			double startValue 			= lineAxis.StartValue;
+			double endValue 				= lineAxis.EndValue;
 			
 			//If the starting point is the same as the ending point
-			if((endFlag - startFlag) ==0)
+			if((endValue - startValue) ==0)
 			{
 				throw new SChartException("The target axis start and end values are the same!");
 			}
@@ -51,12 +51,12 @@ namespace SimpleCharting
 			if (chart.GetType() == typeof(LineChart))
 			{
 				LineChart chart = (LineChart)this.chart;
-				double minDataFlag =chart.GetMinimumValue(lineAxis.DimensionIndex);
-				double maxDataFlag =chart.GetMaximumValue(lineAxis.DimensionIndex);
+				double minDataValue =chart.GetMinimumValue(lineAxis.DimensionIndex);
+				double maxDataValue =chart.GetMaximumValue(lineAxis.DimensionIndex);
 				
 				// Converts the Max Y and Min Y value into position, and the intercutRate is the percentage of the axis' axis from the graph
-				double startPosition = (minDataFlag - startFlag)/(endFlag - startFlag);
-				double endPosition = (maxDataFlag - startFlag)/(endFlag - startFlag);
+				double startPosition = (minDataValue - startValue)/(endValue - startValue);
+				double endPosition = (maxDataValue - startValue)/(endValue - startValue);
 
 				// Intersect of the axis cross both end of the graph
 				PointF 	startShadowPoint = new PointF((float)(originPoint.X + physicalLength * startPosition * Math.Cos(angleAxis)), 
@@ -64,36 +64,34 @@ namespace SimpleCharting
 				PointF 	endShadowPoint =  new PointF((float)(originPoint.X + physicalLength*endPosition*Math.Cos(angleAxis)), 
 					(float)(originPoint.Y - physicalLength*endPosition*Math.Sin(angleAxis)));
 				// Calcumate all the points of the line chart
-				int cout = chart.GetDataNumber();
+				int count = chart.GetDataNumber();
 				// The polygon is the data points followed by the two axis points, closing back to
 				// the first point.
-				PointF[] allPoints = new PointF[cout + 2];
-				byte[] allBytes = new byte[cout +2];
-				LineAxis tempAxis0 = (LineAxis)this.coordinateSystem.GetAxis(0, this.chart.GetUseSecondaryAxis(0));
-				LineAxis tempAxis1 = (LineAxis)this.coordinateSystem.GetAxis(1, this.chart.GetUseSecondaryAxis(1));
+				PointF[] allPoints = new PointF[count + 2];
+				byte[] allPointTypes = new byte[count +2];
+				LineAxis chartAxis0 = (LineAxis)this.coordinateSystem.GetAxis(0, this.chart.GetUseSecondaryAxis(0));
+				LineAxis chartAxis1 = (LineAxis)this.coordinateSystem.GetAxis(1, this.chart.GetUseSecondaryAxis(1));
 				// Implements the all the data points from the line chart
-				for(int index = 0; index < cout; index++)
+				for(int index = 0; index < count; index++)
 				{							
-					double tempData0 = chart.GetData(0, index);
-					double tempData1 = chart.GetData(1, index);
-					bool flag1 = false;
-					bool flag2 = false;
-					double temp0 = tempAxis0.GetAxisLocation(tempData0, ref flag1);
-					double temp1 = tempAxis1.GetAxisLocation(tempData1, ref flag2);
-					allPoints[index] =	new PointF((float)(this.coordinateSystem.Origin.X + temp0), 
-						(float)(this.coordinateSystem.Origin.Y - temp1));
-					allBytes[index] = (byte)PathPointType.Line;
+					bool outOfBound0 = false;
+					bool outOfBound1 = false;
+					double location0 = chartAxis0.GetAxisLocation(chart.GetData(0, index), ref outOfBound0);
+					double location1 = chartAxis1.GetAxisLocation(chart.GetData(1, index), ref outOfBound1);
+					allPoints[index] =	new PointF((float)(this.coordinateSystem.Origin.X + location0), 
+						(float)(this.coordinateSystem.Origin.Y - location1));
+					allPointTypes[index] = (byte)PathPointType.Line;
 				}
 				
 				// Gets the all the physical points of the line chart
-				allPoints[cout] = endShadowPoint;
-				allPoints[cout + 1] = startShadowPoint;
+				allPoints[count] = endShadowPoint;
+				allPoints[count + 1] = startShadowPoint;
 				// The path type array needs a Start marker at index 0; every other point is a
 				// straight line segment.
-				allBytes[0] = (byte)PathPointType.Start;
-				allBytes[cout] = (byte)PathPointType.Line;
-				allBytes[cout + 1] = (byte)PathPointType.Line;
-				GraphicsPath shadowPath = new GraphicsPath(allPoints, allBytes);
+				allPointTypes[0] = (byte)PathPointType.Start;
+				allPointTypes[count] = (byte)PathPointType.Line;
+				allPointTypes[count + 1] = (byte)PathPointType.Line;
+				GraphicsPath shadowPath = new GraphicsPath(allPoints, allPointTypes);
 				Region shadowRegion = new Region(shadowPath);
 
 				// Fill the shadow region
