@@ -153,7 +153,7 @@ namespace SimpleCharting {
         }
 
         /// <summary>
-        /// Styles whose enum value is below 3 are filled as polygons. Any exception is swallowed,
+        /// Styles before Circle (Square, Triangle, Diamond) are filled as polygons. Any exception is swallowed,
         /// so a bad marker is simply not drawn.
         /// </summary>
         public void Paint(Graphics dc) {
@@ -162,7 +162,7 @@ namespace SimpleCharting {
                     dc.FillEllipse( this.brush, this.center.X - this.size, 
                                     this.center.Y - this.size, 
                                     this.size * 2, this.size * 2);
-                } else if ((int)style < 3) {
+                } else if (style < MarkerStyleType.Circle) {
                     dc.FillPolygon( this.brush, this.markerPoints);        
                 } else if (style == MarkerStyleType.StockCur) {
                     Pen pen = new Pen(this.brush);
