@@ -153,14 +153,14 @@ namespace SimpleCharting
 				// The chart keeps a 6:5 width to height shape. For an 800 wide margin area the
 				// height is 666. If the page is shorter than that, the width becomes 1.2 times the
 				// height and the legend goes to the right instead of below.
-				int adjustWidth = (int)((double)e.MarginBounds.Size.Width*(5.0/6.0));
+				int adjustWidth = (int)(e.MarginBounds.Size.Width*(5.0/6.0));
 				if (e.MarginBounds.Size.Height > adjustWidth)
 				{
 					printSize = new Size(e.MarginBounds.Size.Width,adjustWidth);
 				}
 				else 
 				{
-					printSize = new Size((int)((double)e.MarginBounds.Size.Height*1.2),e.MarginBounds.Size.Height);
+					printSize = new Size((int)(e.MarginBounds.Size.Height*1.2),e.MarginBounds.Size.Height);
 					lengthShorterThanWidth = true;
 				}
 			}
@@ -224,16 +224,16 @@ namespace SimpleCharting
 						// otherwise the strip below it.
 						if (lengthShorterThanWidth)
 						{
-							printableRect = new RectangleF(printRect.Right,printRect.Top,e.MarginBounds.Width-printRect.Width,(float)e.MarginBounds.Height);
+							printableRect = new RectangleF(printRect.Right,printRect.Top,e.MarginBounds.Width-printRect.Width,e.MarginBounds.Height);
 						} 
 						else 
 						{
-							printableRect = new RectangleF(printRect.Left,printRect.Bottom,(float)e.MarginBounds.Width,e.MarginBounds.Height-printRect.Height);
+							printableRect = new RectangleF(printRect.Left,printRect.Bottom,e.MarginBounds.Width,e.MarginBounds.Height-printRect.Height);
 						}
 					} 
 					else 
 					{
-						printableRect = new RectangleF((PointF)e.MarginBounds.Location,(SizeF)e.MarginBounds.Size);
+						printableRect = new RectangleF(e.MarginBounds.Location,e.MarginBounds.Size);
 					}
 					PrintLegend(e,printableRect,coordinateSystem.GetLegendFrame(),true);
 				}
@@ -564,8 +564,8 @@ namespace SimpleCharting
 				// stores 3, and the getter then returns the scaled value, not the one that was
 				// set.
 				this.zoomRate = value*this.zoomRateMultiplier;
-				documentRectangle.Width = (int)(this.zoomRate*(double)originalRectangle.Width);
-				documentRectangle.Height = (int)(this.zoomRate*(double)originalRectangle.Height);
+				documentRectangle.Width = (int)(this.zoomRate*originalRectangle.Width);
+				documentRectangle.Height = (int)(this.zoomRate*originalRectangle.Height);
 				Size drawSize = new Size(documentRectangle.Width+documentRectangle.Left,documentRectangle.Height+documentRectangle.Top);
 				if (coordinateSystem != null)
 				{
@@ -878,7 +878,7 @@ namespace SimpleCharting
 		/// </summary>
 		private void PrintLegend(PrintPageEventArgs e,RectangleF printRectangle,LegendFrame legendFrame,bool printableLayout)
 		{
-			float textHeightAdustment = 4;
+			float horizontalMargin = 4;
 			int i=0;
 			float xSpacing = 0;
 			int  perRow =  this.legendsEachRow;
@@ -898,7 +898,7 @@ namespace SimpleCharting
 					// Columns are as many as fit at legendXSpace. A strip narrower than one column
 					// prints nothing and moves every entry to the next page, where the full margin
 					// area is used.
-					perRow = (int)((float)printRectangle.Width/xSpacing);
+					perRow = (int)(printRectangle.Width/xSpacing);
 					if (perRow == 0)
 					{
 						e.HasMorePages = true;
@@ -911,38 +911,38 @@ namespace SimpleCharting
 					LegendData legendData = (LegendData)legends[k];
 					float yPosition;
 					float yPosition2;
-					float xPosition1 = printRectangle.Left+textHeightAdustment;
+					float xPosition1 = printRectangle.Left+horizontalMargin;
 					float xPosition2;
 					if (xSpacing == 0)
 					{
 						// The overflow test only fires once the row's top edge lies below the
 						// rectangle, so the last row printed may extend past its bottom edge.
-						if ((legendYSpace*(float)(i))>(float)printRectangle.Height)
+						if (legendYSpace*i>printRectangle.Height)
 						{
 							this.lastLegendPaint = k ;
 							e.HasMorePages = true;
 							return;
 						} 
-						yPosition = (printRectangle.Top+legendYSpace*(float)(i) + legendYSpace/3);
-						yPosition2 = (printRectangle.Top+legendYSpace*(float)(i) + legendYSpace*2/3);
-						xPosition2 = printRectangle.Right-textHeightAdustment;
+						yPosition = (printRectangle.Top+legendYSpace*i + legendYSpace/3);
+						yPosition2 = (printRectangle.Top+legendYSpace*i + legendYSpace*2/3);
+						xPosition2 = printRectangle.Right-horizontalMargin;
 					} 
 					else 
 					{
 						// Entries fill rows left to right. With 3 per row, entry 7 goes to row 2,
 						// column 1.
-						int rowNumber = (int)(i/perRow);
+						int rowNumber = i/perRow;
 						int colNumber = i - rowNumber*perRow;
-						if ((legendYSpace*(float)(rowNumber))>(float)printRectangle.Height)
+						if (legendYSpace*rowNumber>printRectangle.Height)
 						{
 							this.lastLegendPaint = k ;
 							e.HasMorePages = true;
 							return;
 						} 
-						xPosition1= xPosition1 + (float)(xSpacing*(float)colNumber);
-						yPosition = (printRectangle.Top+legendYSpace*(float)(rowNumber) + legendYSpace/3);
-						yPosition2 = (printRectangle.Top+legendYSpace*(float)(rowNumber) + legendYSpace*2/3);
-						xPosition2 = xPosition1 + xSpacing - textHeightAdustment;
+						xPosition1= xPosition1 + xSpacing*colNumber;
+						yPosition = (printRectangle.Top+legendYSpace*rowNumber + legendYSpace/3);
+						yPosition2 = (printRectangle.Top+legendYSpace*rowNumber + legendYSpace*2/3);
+						xPosition2 = xPosition1 + xSpacing - horizontalMargin;
 					}
 					Point dataMarkPoint = new Point((int)((xPosition1+xPosition2)/2),(int)(yPosition));
 					SingleChart singleChart = legendData.Chart;
@@ -1001,7 +1001,7 @@ namespace SimpleCharting
 		/// </summary>
 		private void PaintLegend(Graphics dc,RectangleF drawRectangle,LegendFrame legendFrame)
 		{
-			float textHeightAdustment = 4;
+			float horizontalMargin = 4;
 			int i=0;
 			float xSpacing = 0;
 			try
@@ -1015,22 +1015,22 @@ namespace SimpleCharting
 				{
 					float yPosition;
 					float yPosition2;
-					float xPosition1 = drawRectangle.Left+textHeightAdustment;
+					float xPosition1 = drawRectangle.Left+horizontalMargin;
 					float xPosition2;
 					if (xSpacing == 0)
 					{
-						yPosition = (drawRectangle.Top+legendYSpace*(float)(i) + legendYSpace/3);
-						yPosition2 = (drawRectangle.Top+legendYSpace*(float)(i) + legendYSpace*2/3);
-						xPosition2 = drawRectangle.Right-textHeightAdustment;
+						yPosition = (drawRectangle.Top+legendYSpace*i + legendYSpace/3);
+						yPosition2 = (drawRectangle.Top+legendYSpace*i + legendYSpace*2/3);
+						xPosition2 = drawRectangle.Right-horizontalMargin;
 					} 
 					else 
 					{
-						int rowNumber = (int)(i/this.legendsEachRow);
+						int rowNumber = i/this.legendsEachRow;
 						int colNumber = i - rowNumber*this.legendsEachRow;
-						xPosition1= xPosition1 + (float)(xSpacing*(float)colNumber);
-						yPosition = (drawRectangle.Top+legendYSpace*(float)(rowNumber) + legendYSpace/3);
-						yPosition2 = (drawRectangle.Top+legendYSpace*(float)(rowNumber) + legendYSpace*2/3);
-						xPosition2 = xPosition1 + xSpacing - textHeightAdustment;
+						xPosition1= xPosition1 + xSpacing*colNumber;
+						yPosition = (drawRectangle.Top+legendYSpace*rowNumber + legendYSpace/3);
+						yPosition2 = (drawRectangle.Top+legendYSpace*rowNumber + legendYSpace*2/3);
+						xPosition2 = xPosition1 + xSpacing - horizontalMargin;
 					}
 					Point dataMarkPoint = new Point((int)((xPosition1+xPosition2)/2),(int)(yPosition));
 					SingleChart singleChart = legendData.Chart;
