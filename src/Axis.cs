@@ -39,7 +39,7 @@ namespace SimpleCharting
 		//Title of the axis 
 		protected string title;
 		//Font and color of title of axis
-		protected Font titleFont = new Font("Tahoma", (float)9.75, FontStyle.Bold);
+		protected Font titleFont = new Font("Tahoma", 9.75f, FontStyle.Bold);
 		protected Color titleColor = Color.DarkBlue;
 		protected Brush titleBrush = new SolidBrush(Color.DarkBlue);
 		

@@ -99,7 +99,7 @@ namespace SimpleCharting
 						{
 							case 0:
 								axis.PhysicalLength = drawRectangle.Width*reserveX;
-								axis.PhysicalAngle = (double)0; 
+								axis.PhysicalAngle = 0; 
 								break;
 							case 1:
 								axis.PhysicalLength = drawRectangle.Height*reserveY;
@@ -120,7 +120,7 @@ namespace SimpleCharting
 						{
 							case 0:
 								axis.PhysicalLength = drawRectangle.Width*reserveX;
-								axis.PhysicalAngle = (double)0; 
+								axis.PhysicalAngle = 0; 
 								break;
 							case 1:
 								axis.PhysicalLength = drawRectangle.Height*reserveY;

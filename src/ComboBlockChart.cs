@@ -24,7 +24,7 @@ namespace SimpleCharting {
         /// numberOfCharts must be above zero; the base constructor throws otherwise.
         /// </summary>
         internal ComboBlockChart(int numberOfCharts):base(numberOfCharts) {
-            Color[] colors = {Color.Blue, System.Drawing.Color.Red, System.Drawing.Color.Green, 
+            Color[] colors = {Color.Blue, Color.Red, Color.Green, 
                               Color.Cyan, Color.Magenta, Color.Orange, 
                               Color.DarkSeaGreen, Color.DeepSkyBlue, Color.Purple, 
                               Color.DarkSlateBlue, Color.DarkViolet, Color.DarkBlue,
@@ -51,7 +51,7 @@ namespace SimpleCharting {
                 Math.DivRem(i, colors.Length, out ci2);
                 Math.DivRem(i, hatches.Length, out hi1);
                 singleCharts[i] = new BlockChart(this);
-                ((BlockChart)singleCharts[i]).BlockBrush = new System.Drawing.Drawing2D.HatchBrush(hatches[hi1], colors[ci1], colors[ci2]);
+                ((BlockChart)singleCharts[i]).BlockBrush = new HatchBrush(hatches[hi1], colors[ci1], colors[ci2]);
                 ((BlockChart)singleCharts[i]).BlockWidth = blockWidth;
             }
         }

@@ -301,13 +301,13 @@ namespace SimpleCharting
 									// Screen Y grows downward, so adding sin(angle - PI/2) points
 									// the tick perpendicular to the axis on the outer side. A
 									// secondary axis uses +PI/2 to flip it to the opposite side.
-									markEnd = new Point(markPos.X + (int)(((double)markLength) * Math.Cos(PhysicalAngle - (markAngle / 2))),
-										markPos.Y + (int)(((double)markLength) * Math.Sin(PhysicalAngle - (markAngle / 2))));
+									markEnd = new Point(markPos.X + (int)(markLength * Math.Cos(PhysicalAngle - (markAngle / 2))),
+										markPos.Y + (int)(markLength * Math.Sin(PhysicalAngle - (markAngle / 2))));
 								}
 								else
 								{
-									markEnd = new Point(markPos.X + (int)(((double)markLength) * Math.Cos(PhysicalAngle + (markAngle / 2))),
-										markPos.Y + (int)(((double)markLength) * Math.Sin(PhysicalAngle + (markAngle / 2))));
+									markEnd = new Point(markPos.X + (int)(markLength * Math.Cos(PhysicalAngle + (markAngle / 2))),
+										markPos.Y + (int)(markLength * Math.Sin(PhysicalAngle + (markAngle / 2))));
 								}
 								
 								if (HasGrid == true && gridPen != null && coordinateSystem.Dimension == 2)
@@ -358,13 +358,13 @@ namespace SimpleCharting
 								Point labelEnd;
 								if (asSecondary == false)
 								{
-									labelEnd = new Point(labelPos.X + (int)((double)labelLength * Math.Cos(PhysicalAngle + (markAngle / 2))),
-										labelPos.Y + (int)((double)labelLength * Math.Sin(PhysicalAngle + (markAngle / 2))));
+									labelEnd = new Point(labelPos.X + (int)(labelLength * Math.Cos(PhysicalAngle + (markAngle / 2))),
+										labelPos.Y + (int)(labelLength * Math.Sin(PhysicalAngle + (markAngle / 2))));
 								}
 								else
 								{
-									labelEnd = new Point(labelPos.X + (int)((double)labelLength * Math.Cos(PhysicalAngle - (markAngle / 2))),
-										labelPos.Y + (int)((double)labelLength * Math.Sin(PhysicalAngle - (markAngle / 2))));
+									labelEnd = new Point(labelPos.X + (int)(labelLength * Math.Cos(PhysicalAngle - (markAngle / 2))),
+										labelPos.Y + (int)(labelLength * Math.Sin(PhysicalAngle - (markAngle / 2))));
 								}
 								// Label ticks point the opposite way from the mark ticks (angle +
 								// PI/2 on the primary axis). So a label tick and a mark tick at
@@ -670,7 +670,7 @@ namespace SimpleCharting
 												textMaxHeight * (float)Math.Sin(Math.PI / 4);
 										}
 										boundRectangle = new RectangleF(-((origin.Y + endPoint.Y)/2 + textSize.Width/2), 
-											(float)(origin.X - labelLength - textOrientMaxHeight - textSize.Height), 
+											origin.X - labelLength - textOrientMaxHeight - textSize.Height, 
 											textSize.Width, textSize.Height);
 									}
 
