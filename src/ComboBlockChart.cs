@@ -46,12 +46,12 @@ namespace SimpleCharting {
             // places apart. With 14 colours, chart 0 gets foreground Purple (index 7) on
             // background Blue (index 0). Styles repeat after 10 charts and colours after 14.
             for(int i = 0; i<numberOfCharts; i++) {
-                int ci1, ci2, hi1;
-                Math.DivRem(i + 7, colors.Length, out ci1);
-                Math.DivRem(i, colors.Length, out ci2);
-                Math.DivRem(i, hatches.Length, out hi1);
+                int foreIndex, backIndex, hatchIndex;
+                Math.DivRem(i + 7, colors.Length, out foreIndex);
+                Math.DivRem(i, colors.Length, out backIndex);
+                Math.DivRem(i, hatches.Length, out hatchIndex);
                 singleCharts[i] = new BlockChart(this);
-                ((BlockChart)singleCharts[i]).BlockBrush = new HatchBrush(hatches[hi1], colors[ci1], colors[ci2]);
+                ((BlockChart)singleCharts[i]).BlockBrush = new HatchBrush(hatches[hatchIndex], colors[foreIndex], colors[backIndex]);
                 ((BlockChart)singleCharts[i]).BlockWidth = blockWidth;
             }
         }
