@@ -9,26 +9,25 @@ namespace SimpleCharting {
         /// </summary>
         public static void SetAxisRange (double loValue, double hiValue, ref double startValue, ref double endValue) {
             
- 		    double length, k, n, m;
-	 	    double inc, base1, bb, gm;
-            double MarksPer = 1;
+ 		    double length, k, m;
+	 	    double inc, step, bb, gm;
+            double spreadFactor = 1;
             bool endSearch; 
 
             endSearch= true;
  
   	        do {
-                length= (hiValue- loValue)* MarksPer;
+                length= (hiValue- loValue)* spreadFactor;
 			    // A zero spread uses 100 instead, so Log10 stays finite.
-			    if ( length == 00.0f ) length = 100;
+			    if ( length == 0 ) length = 100;
 			    gm= Math.Log10(length);
 			    m= (int)(gm);
 			
 			    if (m > gm)
 			    	m--;
-			    n= m;
 			    // gm is the spread scaled into [1,10). It chooses a step of 1.5 to 10 times
-			    // 10^(m-1). A spread of 37 gives gm 3.7, a step of 4, and base1 4.
-			    gm= length / Math.Pow(10.0f, m);
+			    // 10^(m-1). A spread of 37 gives gm 3.7 and a step of 4.
+			    gm= length / Math.Pow(10.0, m);
                 
 			    inc = 1.5;
 
@@ -47,27 +46,27 @@ namespace SimpleCharting {
 			    if(gm > 8.0)
                     inc = 10.0;
 			    
-                base1 = inc * Math.Pow(10, n - 1);
+                step = inc * Math.Pow(10, m - 1);
 			    
-                bb= loValue/ base1;
+                bb= loValue/ step;
 			    k= (int)bb;
 			    
-                if(bb < 0.0f)
+                if(bb < 0)
 				    k--;
 			
                 // A start of exactly one step is dropped to zero.
                 if(k == 1)
                     k = 0;
-                startValue = k * base1;
+                startValue = k * step;
  
-                // When eight steps above the start would still fall below hiValue, the start is
-                // stepped down once more.
-                if((k > 0) && ((startValue + 8.0f * base1) > hiValue) )
-					   startValue = startValue - base1;
+                // When eight steps above the start already pass hiValue, the start is stepped down
+                // once more.
+                if((k > 0) && ((startValue + 8 * step) > hiValue) )
+					   startValue = startValue - step;
 				
-                endValue = startValue + 10.0f* base1;
+                endValue = startValue + 10 * step;
                 
-                MarksPer = 1.1 * MarksPer;
+                spreadFactor = 1.1 * spreadFactor;
 			    endSearch= false; 
 			    
                 if(endValue >= hiValue) 
