@@ -153,9 +153,9 @@ namespace SimpleCharting
 			for (int i = 0; i <= labelNumber; i++)
 			{
 				if (this.isInverse)
-					dValue = this.startValue -this.labelSpan* (double)i;
+					dValue = this.startValue -this.labelSpan* i;
 				else 
-					dValue = this.startValue +this.labelSpan* (double)i;
+					dValue = this.startValue +this.labelSpan* i;
 				
 				// With '#' placeholders a zero renders as empty text; swapping them for '0' makes
 				// a zero label print as "000.000" with the default format.
